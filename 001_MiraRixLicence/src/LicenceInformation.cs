@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using Cobra.Util;
 
 namespace MiraRix.Licence
 {
