@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -142,6 +143,39 @@ namespace Tests
                     Assert.Same(RegisterTray.Properties.Resources.ContractTray_Ok, icon.Icon);
                     Assert.Equal("Iktatási adatokhoz nincsenek lejárt teendők", icon.Text);
                 }
+            }
+        }
+
+        [Fact]
+        public void SettingsOkFromTrayChecksTablesThenOverdueTasksAndFollowsPaths()
+        {
+            UseSettings("Empty", 0);
+            string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RegisterTray.exe");
+            using (UiDriver driver = new UiDriver()
+                .When<Settings>(f =>
+                {
+                    Ui.Find<TextEdit>(f, "RegistrarPathEdit").Value = program;
+                    Ui.Click(f, "okButton");
+                })
+                .When<Settings>(f =>
+                {
+                    Ui.Find<TextEdit>(f, "catalogEdit").Value = Catalog;
+                    Ui.Click(f, "okButton");
+                }))
+            using (MainForm main = new MainForm())
+            {
+                Ui.Call(main, "OnLoad", EventArgs.Empty);
+                typeof(MainForm).GetField("isDemo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, false);
+                NotifyIcon icon = Ui.Field<NotifyIcon>(main, "trayIcon");
+                Assert.False(Item(main, "Iktatás kezelő program indítása").Enabled);
+
+                Item(main, "Beállítások").PerformClick();
+                Assert.Equal(new[] { "Az adatbázisban nincsenek iktatási adatokhoz tartozó táblák!" }, driver.Messages);
+                Assert.Same(RegisterTray.Properties.Resources.ContractTray_Ok, icon.Icon);
+                Assert.True(Item(main, "Iktatás kezelő program indítása").Enabled);
+
+                Item(main, "Beállítások").PerformClick();
+                Assert.Same(RegisterTray.Properties.Resources.ContractTray_Expired, icon.Icon);
             }
         }
 

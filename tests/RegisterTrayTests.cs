@@ -77,6 +77,7 @@ namespace Tests
             WriteSettings(r => r.ServerName = "régi");
             string before = File.ReadAllText(SettingsPath);
             object shownServer = null;
+            string picker = null;
 
             using (UiDriver driver = new UiDriver().When<Settings>(f =>
             {
@@ -100,8 +101,15 @@ namespace Tests
                 Ui.Find<TextEdit>(f, "AdminPathEdit").Value = "/opt/admin.exe";
                 Ui.Find<TextEdit>(f, "DbCreatorPathEdit").Value = "/opt/db.exe";
                 Ui.Find<CheckBox>(f, "MutexModeCheckBox").Checked = true;
-                Ui.Click(f, "okButton");
-            }))
+                Ui.Find<TextEdit>(f, "MessageCenterPathEdit").Value = "/opt/uzenet.exe";
+                Ui.Click(Ui.Find<TextEdit>(f, "MessageCenterPathEdit"), "lookupButton");
+            })
+            .When(f => f.GetType().DeclaringType == typeof(CommonDialog), f =>
+            {
+                picker = f.Text;
+                f.Close();
+            })
+            .When<Settings>(f => Ui.Click(f, "okButton")))
             using (Settings settings = new Settings())
             {
                 Assert.Equal(DialogResult.OK, settings.ShowDialog());
@@ -114,6 +122,7 @@ namespace Tests
             Assert.Equal("/opt/iktato.exe", row.RegistrarProgramPath);
             Assert.Equal("/opt/admin.exe", row.AdminProgramPath);
             Assert.Equal("/opt/db.exe", row.DbCreatorProgramPath);
+            Assert.Equal("Open", picker);
             Assert.Equal(string.Empty, row.MessageCenterProgramPath);
             Assert.True(row.IsMutexMode);
             Assert.True(row.IsAllUser);
@@ -155,6 +164,9 @@ namespace Tests
 
                 Assert.True(File.Exists(registrar + ".started"));
                 Assert.Empty(driver.Messages);
+
+                Item(menu, "Adatbázis kezelő").PerformClick();
+                Assert.Single(driver.Messages);
             }
 
             Directory.Delete(folder, true);

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using RegisterTray;
 using Xunit;
@@ -20,8 +21,8 @@ namespace Tests
     internal sealed class UiDriver : IDisposable
     {
         private static readonly FieldInfo MessageText = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic).GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-        private readonly Queue<KeyValuePair<Type, Action<Form>>> steps = new Queue<KeyValuePair<Type, Action<Form>>>();
-        private readonly Timer timer = new Timer();
+        private readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> steps = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
         private readonly DateTime deadline = DateTime.Now.AddMinutes(1);
         private bool pending;
 
@@ -36,7 +37,12 @@ namespace Tests
 
         public UiDriver When<T>(Action<T> act) where T : Form
         {
-            steps.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), f => act((T)f)));
+            return When(f => f is T, f => act((T)f));
+        }
+
+        public UiDriver When(Func<Form, bool> isTop, Action<Form> act)
+        {
+            steps.Enqueue(new KeyValuePair<Func<Form, bool>, Action<Form>>(isTop, act));
             return this;
         }
 
@@ -47,7 +53,7 @@ namespace Tests
 
         private void Tick(object sender, EventArgs e)
         {
-            Form[] forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+            Form[] forms = Application.OpenForms.Cast<Form>().Where(f => f.Visible && !f.IsDisposed).ToArray();
             if (DateTime.Now > deadline)
             {
                 Array.ForEach(forms, f => f.Close());
@@ -60,12 +66,19 @@ namespace Tests
                 Messages.Add((string)MessageText.GetValue(top));
                 top.Close();
             }
-            else if (top != null && !pending && steps.Count > 0 && steps.Peek().Key.IsInstanceOfType(top))
+            else if (top != null && !pending && steps.Count > 0 && steps.Peek().Key(top))
             {
-                // Posted, so that a step that opens a modal window does not hold up this timer.
-                Action<Form> act = steps.Dequeue().Value;
+                // Posted, so that a step that opens a modal window does not hold up this timer;
+                // a form closed in the meantime leaves the step for a later tick.
                 pending = true;
-                top.BeginInvoke(new Action(() => { pending = false; act(top); }));
+                SynchronizationContext.Current.Post(state =>
+                {
+                    pending = false;
+                    if (!top.IsDisposed && top.Visible)
+                    {
+                        steps.Dequeue().Value(top);
+                    }
+                }, null);
             }
         }
 

@@ -23,6 +23,7 @@ namespace Cobra.Custom
             lookupButton.Text = "...";
             lookupButton.Dock = DockStyle.Right;
             lookupButton.Width = 24;
+            lookupButton.Visible = false;
             lookupButton.Click += new EventHandler(LookupButton_Click);
 
             Controls.Add(textBox);
@@ -33,7 +34,23 @@ namespace Cobra.Custom
 
         public event EventHandler ValueChanged;
 
-        public event EventHandler EditLookup;
+        private EventHandler editLookup;
+
+        /// <summary>
+        /// A keresőgomb csak akkor látszik, ha van kezelője.
+        /// </summary>
+        public event EventHandler EditLookup
+        {
+            add
+            {
+                editLookup += value;
+                lookupButton.Visible = true;
+            }
+            remove
+            {
+                editLookup -= value;
+            }
+        }
 
         [Bindable(true)]
         public object Value
@@ -71,9 +88,9 @@ namespace Cobra.Custom
 
         private void LookupButton_Click(object sender, EventArgs e)
         {
-            if (EditLookup != null)
+            if (editLookup != null)
             {
-                EditLookup(this, EventArgs.Empty);
+                editLookup(this, EventArgs.Empty);
             }
         }
     }
