@@ -137,6 +137,7 @@ namespace Tests
                 {
                     Assert.Same(RegisterTray.Properties.Resources.ContractTray_Expired, icon.Icon);
                     Assert.Equal(string.Format("Iktatási adat(ok)hoz {0} lejárt teendő határidő tartoznak!", expected), icon.Text);
+                    Assert.Equal(string.Format("Iktatási adatokhoz {0} lejárt teendő határidő tartozik!", expected), icon.BalloonTipTitle);
                 }
                 else
                 {

@@ -129,6 +129,28 @@ namespace Tests
         }
 
         [Fact]
+        public void SettingsSaveErrorIsShownAndDialogStaysOpen()
+        {
+            // A folder in the place of Settings.xml makes the save fail.
+            Directory.CreateDirectory(SettingsPath);
+            try
+            {
+                using (UiDriver driver = new UiDriver()
+                    .When<Settings>(f => Ui.Click(f, "okButton"))
+                    .When<Settings>(f => Ui.Click(f, "cancelButton")))
+                using (Settings settings = new Settings())
+                {
+                    Assert.Equal(DialogResult.Cancel, settings.ShowDialog());
+                    Assert.Equal(new[] { "Adatmentési hiba!" }, driver.Messages);
+                }
+            }
+            finally
+            {
+                Directory.Delete(SettingsPath);
+            }
+        }
+
+        [Fact]
         public void ProgramItemsFollowTheirFilesAndStartTheProgram()
         {
             string folder = Path.Combine(Path.GetTempPath(), "programs-" + Guid.NewGuid().ToString("N"));

@@ -133,7 +133,17 @@ namespace SqlServer
                                 Send(Execute(Encoding.Unicode.GetString(message, SkipHeaders(message), message.Length - SkipHeaders(message)), null, false));
                                 break;
                             case PacketRpc:
-                                Send(Rpc(message));
+                                TdsWriter result;
+                                try
+                                {
+                                    result = Rpc(message);
+                                }
+                                catch (Exception ex)
+                                {
+                                    result = Error(50000, ex.Message, 0xFE);
+                                }
+
+                                Send(result);
                                 break;
                             case PacketAttention:
                                 TdsWriter reply = new TdsWriter();
@@ -146,11 +156,9 @@ namespace SqlServer
                         }
                     }
                 }
-                catch (IOException)
+                catch (Exception)
                 {
-                }
-                catch (ObjectDisposedException)
-                {
+                    // A broken connection or a malformed message ends the session.
                 }
                 finally
                 {

@@ -191,19 +191,12 @@ namespace SqlServer
             }
         }
 
+        /// <summary>
+        /// The value's bytes; null when the length is the type's null length.
+        /// </summary>
         private byte[] Sized(int length, int nullLength)
         {
-            if (length == nullLength && nullLength != 0)
-            {
-                return null;
-            }
-
-            if (length == 0 && nullLength == 0)
-            {
-                return null;
-            }
-
-            return Take(length);
+            return length == nullLength ? null : Take(length);
         }
 
         private byte[] Plp()
@@ -464,22 +457,34 @@ namespace SqlServer
             if (type == typeof(int) || type == typeof(short) || type == typeof(byte))
             {
                 Byte((byte)(isNull ? 0 : 4));
-                if (!isNull) Int(Convert.ToInt32(value));
+                if (!isNull)
+                {
+                    Int(Convert.ToInt32(value));
+                }
             }
             else if (type == typeof(long))
             {
                 Byte((byte)(isNull ? 0 : 8));
-                if (!isNull) Bytes(BitConverter.GetBytes(Convert.ToInt64(value)));
+                if (!isNull)
+                {
+                    Bytes(BitConverter.GetBytes(Convert.ToInt64(value)));
+                }
             }
             else if (type == typeof(bool))
             {
                 Byte((byte)(isNull ? 0 : 1));
-                if (!isNull) Byte((byte)(Convert.ToBoolean(value) ? 1 : 0));
+                if (!isNull)
+                {
+                    Byte((byte)(Convert.ToBoolean(value) ? 1 : 0));
+                }
             }
             else if (type == typeof(double) || type == typeof(float) || type == typeof(decimal))
             {
                 Byte((byte)(isNull ? 0 : 8));
-                if (!isNull) Bytes(BitConverter.GetBytes(Convert.ToDouble(value)));
+                if (!isNull)
+                {
+                    Bytes(BitConverter.GetBytes(Convert.ToDouble(value)));
+                }
             }
             else if (type == typeof(DateTime))
             {
@@ -495,7 +500,10 @@ namespace SqlServer
             {
                 byte[] bytes = isNull ? null : (value as byte[] ?? Encoding.Unicode.GetBytes(Convert.ToString(value, CultureInfo.InvariantCulture)));
                 UShort(isNull ? 0xFFFF : bytes.Length);
-                if (!isNull) Bytes(bytes);
+                if (!isNull)
+                {
+                    Bytes(bytes);
+                }
             }
         }
     }
