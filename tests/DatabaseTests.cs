@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Cobra.Custom;
 using Lorlalia.Login;
@@ -29,11 +28,6 @@ namespace Tests
             Execute(task, 3, 1, 1, "Lezárt teendő", DateTime.Today.AddDays(-5), true);
             Execute(task, 4, 1, 1, "Mai teendő", DateTime.Today, false);
             Execute(task, 5, 1, 2, "Későbbi teendő", DateTime.Today.AddDays(2), false);
-        }
-
-        private static MenuItem Item(MainForm main, string text)
-        {
-            return Ui.Field<ContextMenu>(main, "trayMenu").MenuItems.Cast<MenuItem>().Single(m => m.Text == text);
         }
 
         private static Action<LoginForm> SignIn(string userName, string password)
@@ -130,7 +124,7 @@ namespace Tests
                 Ui.Call(main, "CheckExpiredRegistrarTask");
                 Assert.Equal("Nincs lejárt iktatási teendő határidő", icon.Text);
 
-                typeof(MainForm).GetField("isDemo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, false);
+                Ui.LeaveDemo(main);
                 Ui.Call(main, "CheckExpiredRegistrarTask");
 
                 if (expected > 0)
@@ -165,17 +159,17 @@ namespace Tests
                 }))
             using (MainForm main = new MainForm())
             {
-                Ui.Call(main, "OnLoad", EventArgs.Empty);
-                typeof(MainForm).GetField("isDemo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, false);
+                ContextMenu menu = Ui.LoadTray(main);
+                Ui.LeaveDemo(main);
                 NotifyIcon icon = Ui.Field<NotifyIcon>(main, "trayIcon");
-                Assert.False(Item(main, "Iktatás kezelő program indítása").Enabled);
+                Assert.False(Ui.Item(menu, "Iktatás kezelő program indítása").Enabled);
 
-                Item(main, "Beállítások").PerformClick();
+                Ui.Item(menu, "Beállítások").PerformClick();
                 Assert.Equal(new[] { "Az adatbázisban nincsenek iktatási adatokhoz tartozó táblák!" }, driver.Messages);
                 Assert.Same(RegisterTray.Properties.Resources.ContractTray_Ok, icon.Icon);
-                Assert.True(Item(main, "Iktatás kezelő program indítása").Enabled);
+                Assert.True(Ui.Item(menu, "Iktatás kezelő program indítása").Enabled);
 
-                Item(main, "Beállítások").PerformClick();
+                Ui.Item(menu, "Beállítások").PerformClick();
                 Assert.Same(RegisterTray.Properties.Resources.ContractTray_Expired, icon.Icon);
             }
         }
@@ -187,12 +181,12 @@ namespace Tests
             using (UiDriver driver = new UiDriver())
             using (MainForm main = new MainForm())
             {
-                Ui.Call(main, "OnLoad", EventArgs.Empty);
-                Item(main, "Megnyitás").PerformClick();
+                ContextMenu menu = Ui.LoadTray(main);
+                Ui.Item(menu, "Megnyitás").PerformClick();
                 Assert.Equal(new[] { "Az adatbázisban nincsenek kintlévőségi adatokhoz tartozó táblák!" }, driver.Messages);
 
                 UseSettings(Catalog, 1);
-                Item(main, "Megnyitás").PerformClick();
+                Ui.Item(menu, "Megnyitás").PerformClick();
                 using (ExpiredRegistrarTaskForm demo = Application.OpenForms.OfType<ExpiredRegistrarTaskForm>().Single())
                 {
                     Assert.Equal(0, Ui.Find<DataGridView>(demo, "taskDataGridView").Rows.Count);

@@ -13,11 +13,6 @@ namespace Tests
 {
     public class RegisterTrayTests : ProgramFolderTest
     {
-        private static MenuItem Item(Menu menu, string text)
-        {
-            return menu.MenuItems.Cast<MenuItem>().Select(m => m.Text == text ? m : Item(m, text)).FirstOrDefault(m => m != null);
-        }
-
         private static bool MutexMode()
         {
             return (bool)typeof(Program).GetMethod("MutexMode", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
@@ -56,8 +51,8 @@ namespace Tests
                     {
                         timer.Stop();
                         NotifyIcon icon = Ui.Field<NotifyIcon>(main, "trayIcon");
-                        iconShown = icon.Visible && Item(icon.ContextMenu, "Megnyitás").DefaultItem;
-                        Item(icon.ContextMenu, "Kilépés").PerformClick();
+                        iconShown = icon.Visible && Ui.Item(icon.ContextMenu, "Megnyitás").DefaultItem;
+                        Ui.Item(icon.ContextMenu, "Kilépés").PerformClick();
                     }
                 };
                 timer.Start();
@@ -170,15 +165,14 @@ namespace Tests
             using (UiDriver driver = new UiDriver())
             using (MainForm main = new MainForm())
             {
-                Ui.Call(main, "OnLoad", EventArgs.Empty);
-                ContextMenu menu = Ui.Field<ContextMenu>(main, "trayMenu");
+                ContextMenu menu = Ui.LoadTray(main);
 
-                Assert.True(Item(menu, "Iktatás kezelő program indítása").Enabled);
-                Assert.False(Item(menu, "Felhasználó kezelő").Enabled);
-                Assert.True(Item(menu, "Adatbázis kezelő").Enabled);
-                Assert.False(Item(menu, "Üzenetközpont").Enabled);
+                Assert.True(Ui.Item(menu, "Iktatás kezelő program indítása").Enabled);
+                Assert.False(Ui.Item(menu, "Felhasználó kezelő").Enabled);
+                Assert.True(Ui.Item(menu, "Adatbázis kezelő").Enabled);
+                Assert.False(Ui.Item(menu, "Üzenetközpont").Enabled);
 
-                Item(menu, "Iktatás kezelő program indítása").PerformClick();
+                Ui.Item(menu, "Iktatás kezelő program indítása").PerformClick();
                 for (int i = 0; i < 100 && !File.Exists(registrar + ".started"); i++)
                 {
                     Thread.Sleep(100);
@@ -187,7 +181,7 @@ namespace Tests
                 Assert.True(File.Exists(registrar + ".started"));
                 Assert.Empty(driver.Messages);
 
-                Item(menu, "Adatbázis kezelő").PerformClick();
+                Ui.Item(menu, "Adatbázis kezelő").PerformClick();
                 Assert.Single(driver.Messages);
             }
 
@@ -200,13 +194,12 @@ namespace Tests
             using (UiDriver driver = new UiDriver().When<About>(f => f.Close()))
             using (MainForm main = new MainForm())
             {
-                Ui.Call(main, "OnLoad", EventArgs.Empty);
-                ContextMenu menu = Ui.Field<ContextMenu>(main, "trayMenu");
+                ContextMenu menu = Ui.LoadTray(main);
 
-                Item(menu, "Névjegy").PerformClick();
+                Ui.Item(menu, "Névjegy").PerformClick();
                 Assert.True(driver.Done);
 
-                Item(menu, "Licence ellenőrzés").PerformClick();
+                Ui.Item(menu, "Licence ellenőrzés").PerformClick();
                 MiraRix.Licence.LicenceViewForm licenceView = Application.OpenForms.OfType<MiraRix.Licence.LicenceViewForm>().Single();
                 licenceView.Close();
                 Assert.Contains("Licence.lic", driver.Messages.Single());

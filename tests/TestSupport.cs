@@ -105,6 +105,31 @@ namespace Tests
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
+        /// <summary>
+        /// The menu item with that text, looked up in submenus too.
+        /// </summary>
+        public static MenuItem Item(Menu menu, string text)
+        {
+            return menu.MenuItems.Cast<MenuItem>().Select(m => m.Text == text ? m : Item(m, text)).FirstOrDefault(m => m != null);
+        }
+
+        /// <summary>
+        /// Runs MainForm's load, as showing it would, and returns its tray menu.
+        /// </summary>
+        public static ContextMenu LoadTray(MainForm main)
+        {
+            Call(main, "OnLoad", EventArgs.Empty);
+            return Field<ContextMenu>(main, "trayMenu");
+        }
+
+        /// <summary>
+        /// The licence gate passed by the test's own call: MainForm leaves demo mode.
+        /// </summary>
+        public static void LeaveDemo(MainForm main)
+        {
+            typeof(MainForm).GetField("isDemo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, false);
+        }
+
         public static object Call(object target, string name, params object[] args)
         {
             return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
@@ -171,7 +196,7 @@ namespace Tests
 
         protected void Execute(string sql, params object[] values)
         {
-            using (SqlConnection connection = new SqlConnection("Data Source=" + ServerName + ";Initial Catalog=" + Catalog))
+            using (SqlConnection connection = new Cobra.Base.ConnectionConfig() { ServerName = ServerName, CatalogName = Catalog }.GetConnectionString())
             {
                 connection.Open();
                 SqlCommand command = new SqlCommand(sql, connection);

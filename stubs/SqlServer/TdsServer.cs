@@ -130,7 +130,8 @@ namespace SqlServer
                                 Login(message);
                                 break;
                             case PacketSqlBatch:
-                                Send(Execute(Encoding.Unicode.GetString(message, SkipHeaders(message), message.Length - SkipHeaders(message)), null, false));
+                                int start = SkipHeaders(message);
+                                Send(Execute(Encoding.Unicode.GetString(message, start, message.Length - start), null, false));
                                 break;
                             case PacketRpc:
                                 TdsWriter result;

@@ -13,7 +13,7 @@ namespace SqlServer
     /// </summary>
     internal class TdsReader
     {
-        private static readonly DateTime BaseDate = new DateTime(1900, 1, 1);
+        internal static readonly DateTime BaseDate = new DateTime(1900, 1, 1);
         private readonly byte[] data;
         private int position;
 
@@ -98,7 +98,6 @@ namespace SqlServer
                 case 0x68: // BITN
                 case 0x6D: // FLTN
                 case 0x6F: // DATETIMN
-                case 0x24: // GUID
                     {
                         Byte();
                         byte[] bytes = Sized(Byte(), 0);
@@ -108,51 +107,6 @@ namespace SqlServer
                         }
 
                         return Fixed(type, bytes);
-                    }
-                case 0x6A: // DECIMALN
-                case 0x6C: // NUMERICN
-                    {
-                        Byte();
-                        Byte();
-                        int scale = Byte();
-                        byte[] bytes = Sized(Byte(), 0);
-                        if (bytes == null)
-                        {
-                            return DBNull.Value;
-                        }
-
-                        decimal value = 0;
-                        for (int i = bytes.Length - 1; i >= 1; i--)
-                        {
-                            value = value * 256 + bytes[i];
-                        }
-
-                        value /= (decimal)Math.Pow(10, scale);
-                        return bytes[0] == 1 ? value : -value;
-                    }
-                case 0x28: // DATEN
-                    {
-                        byte[] bytes = Sized(Byte(), 0);
-                        return bytes == null ? (object)DBNull.Value : DateTime.MinValue.AddDays(bytes[0] | (bytes[1] << 8) | (bytes[2] << 16));
-                    }
-                case 0x2A: // DATETIME2N
-                    {
-                        int scale = Byte();
-                        byte[] bytes = Sized(Byte(), 0);
-                        if (bytes == null)
-                        {
-                            return DBNull.Value;
-                        }
-
-                        long time = 0;
-                        for (int i = bytes.Length - 4; i >= 0; i--)
-                        {
-                            time = time * 256 + bytes[i];
-                        }
-
-                        int n = bytes.Length - 3;
-                        int days = bytes[n] | (bytes[n + 1] << 8) | (bytes[n + 2] << 16);
-                        return DateTime.MinValue.AddDays(days).AddTicks(time * (long)Math.Pow(10, 7 - scale));
                     }
                 default:
                     throw new NotSupportedException("Unsupported parameter type 0x" + type.ToString("X2"));
@@ -167,8 +121,6 @@ namespace SqlServer
                     return bytes[0] != 0;
                 case 0x6D:
                     return bytes.Length == 4 ? BitConverter.ToSingle(bytes, 0) : BitConverter.ToDouble(bytes, 0);
-                case 0x24:
-                    return new Guid(bytes);
                 case 0x6F:
                     if (bytes.Length == 4)
                     {
@@ -235,11 +187,6 @@ namespace SqlServer
             if (value is bool)
             {
                 return (bool)value ? 1 : 0;
-            }
-
-            if (value is Guid)
-            {
-                return value.ToString();
             }
 
             return value;
@@ -492,7 +439,7 @@ namespace SqlServer
                 if (!isNull)
                 {
                     DateTime date = Convert.ToDateTime(value);
-                    Int((date.Date - new DateTime(1900, 1, 1)).Days);
+                    Int((date.Date - TdsReader.BaseDate).Days);
                     Bytes(BitConverter.GetBytes((uint)Math.Round(date.TimeOfDay.TotalMilliseconds * 3 / 10)));
                 }
             }
