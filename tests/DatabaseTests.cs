@@ -107,6 +107,36 @@ namespace Tests
             Assert.Equal(0, LoadSetting.Load(new SettingsDataSet()).UserId);
         }
 
+        [Fact]
+        public void SettingsOpenWithWrongCatalogAndFailedSignInGoesBackToAllUsers()
+        {
+            UseSettings("Nincs", 1);
+            string shownName = null;
+            bool allUsers = false;
+
+            using (UiDriver driver = new UiDriver()
+                .When<Settings>(f =>
+                {
+                    shownName = Ui.Find<RadioButton>(f, "SelectedUserRadioBtn").Text;
+                    Ui.Find<RadioButton>(f, "AllUserRadioBtn").Checked = true;
+                    Ui.Find<RadioButton>(f, "SelectedUserRadioBtn").Checked = true;
+                })
+                .When<LoginForm>(f => Ui.Click(f, "cancelButton"))
+                .When<Settings>(f =>
+                {
+                    allUsers = Ui.Find<RadioButton>(f, "AllUserRadioBtn").Checked;
+                    Ui.Click(f, "cancelButton");
+                }))
+            using (Settings settings = new Settings())
+            {
+                Assert.Equal(DialogResult.Cancel, settings.ShowDialog());
+                Assert.Equal(new[] { "Hibás név vagy jelszó." }, driver.Messages);
+            }
+
+            Assert.Equal("Választott felhasználó", shownName);
+            Assert.True(allUsers);
+        }
+
         [Theory]
         [InlineData(1, 1)]
         [InlineData(0, 2)]

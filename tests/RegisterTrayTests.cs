@@ -35,6 +35,19 @@ namespace Tests
 
             Assert.Equal("localhost,1500", row.ServerName);
             Assert.True(MutexMode());
+
+            // A file with no Settings row, and one that can't be read, give the defaults, kept in the data set.
+            StringWriter empty = new StringWriter();
+            new SettingsDataSet().WriteXml(empty, System.Data.XmlWriteMode.WriteSchema);
+            foreach (string xml in new[] { empty.ToString(), "<SettingsDataSet><Settings>" })
+            {
+                File.WriteAllText(SettingsPath, xml);
+                SettingsDataSet settingsDataSet = new SettingsDataSet();
+                row = LoadSetting.Load(settingsDataSet);
+
+                Assert.Equal(".\\sqlexpress", row.ServerName);
+                Assert.Same(row, settingsDataSet.Settings.Rows.Cast<SettingsDataSet.SettingsRow>().Single());
+            }
         }
 
         [Fact]

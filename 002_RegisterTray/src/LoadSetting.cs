@@ -35,6 +35,7 @@ namespace RegisterTray
 
             // The defaults row is added to the table so that the WriteXml below writes it out.
             settingsDataSet.Settings.AddSettingsRow(settingsRow);
+            object[] defaults = settingsRow.ItemArray;
 
             /// Alapbeállítások elérési útja
             string filePath = Path.GetDirectoryName(Application.ExecutablePath) + "\\Settings.xml";
@@ -71,6 +72,13 @@ namespace RegisterTray
             }
             catch
             {
+            }
+
+            // Ha a fájl nem adott sort, vagy olvasás közben hiba történt, az alapbeállítások kerülnek vissza a táblába
+            if (settingsRow.RowState == DataRowState.Detached)
+            {
+                settingsDataSet.Settings.Clear();
+                settingsRow = (SettingsDataSet.SettingsRow)settingsDataSet.Settings.Rows.Add(defaults);
             }
 
             return settingsRow;

@@ -255,9 +255,9 @@ namespace RegisterTray
         /// <param name="e"></param>
         private void OpenRegistrarTray_Click(object sender, EventArgs e)
         {
-            // Passes if either the server name or the catalog name is set, whereas
+            // Passes only if both the server name and the catalog name are set, as
             // CheckExpiredRegistrarTask needs both.
-            bool b = row != null && (!row.IsCatalogNameNull() || !row.IsServerNameNull());
+            bool b = row != null && !row.IsCatalogNameNull() && !row.IsServerNameNull();
 
             if (!b)
             {
@@ -412,7 +412,7 @@ namespace RegisterTray
                     // stays.
                     trayIcon.ShowBalloonTip(30000);
                     // Tooltip text of a NotifyIcon is limited to 63 characters, and a longer
-                    // string throws, which the empty catch below swallows.
+                    // string throws, which the catch below reports.
                     trayIcon.Text = string.Format("Iktatási adat(ok)hoz {0} lejárt teendő határidő tartoznak!", numRecord.ToString());
                 }
                 else
@@ -423,6 +423,7 @@ namespace RegisterTray
             }
             catch (Exception)
             {
+                trayIcon.Text = "Lejárt teendők ellenőrzése sikertelen!";
             }
             finally
             {

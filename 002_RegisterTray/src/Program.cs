@@ -42,8 +42,8 @@ namespace RegisterTray
         }
 
         /// <summary>
-        /// Returns false when another process already holds the named mutex. The open-then-create
-        /// steps are not atomic, so two copies starting at the same moment can both pass.
+        /// Returns false when another process already holds the named mutex. Of two copies starting
+        /// at the same moment, only the one that actually creates the mutex passes.
         /// </summary>
         private static bool IsSingleInstance()
         {
@@ -55,10 +55,11 @@ namespace RegisterTray
             catch
             {
                 // If exception occurred, there is no such mutex.
-                mx = new Mutex(true, "DebitTray");
+                bool createdNew;
+                mx = new Mutex(true, "DebitTray", out createdNew);
 
-                // Only one instance.
-                return true;
+                // Only one instance, unless another copy created it in the meantime.
+                return createdNew;
             }
 
             // More than one instance.

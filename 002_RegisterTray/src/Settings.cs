@@ -203,7 +203,7 @@ namespace RegisterTray
         /// <summary>
         /// Opens a new connection using the server and catalogue currently in the editors and
         /// returns the full name for row.UserId. Falls back to the default label when no user row
-        /// is found; a failed connection throws.
+        /// is found or the connection fails.
         /// </summary>
         private String GetUserName()
         {
@@ -214,10 +214,23 @@ namespace RegisterTray
                 CatalogName = this.catalogEdit.Value.ToString()
             }.GetConnectionString();
 
-            conn.Open();
+            try
+            {
+                conn.Open();
 
-            contoUserTableAdapter.Connection = conn;
-            contoUserTableAdapter.Fill(this.mainFormDataSet.ContoUser, row.UserId);
+                contoUserTableAdapter.Connection = conn;
+                contoUserTableAdapter.Fill(this.mainFormDataSet.ContoUser, row.UserId);
+            }
+            catch
+            {
+                // Hibás szerver vagy adatbázis: marad az alap felirat
+                return "Választott felhasználó";
+            }
+            finally
+            {
+                conn.Close();
+            }
+
             if (this.mainFormDataSet.ContoUser.Rows.Count > 0)
                 return this.mainFormDataSet.ContoUser.Rows[0][this.mainFormDataSet.ContoUser.FullNameColumn].ToString();
             else
@@ -237,6 +250,7 @@ namespace RegisterTray
                 System.Data.SqlClient.SqlConnection con = cc.GetConnectionString();
 
                 con.Open();
+                con.Close();
 
                 CMessageBox.Warning(this, "Adatbázis azonosítás sikeres!");
             }
