@@ -32,7 +32,7 @@ namespace MiraRix.Licence
         private Label MaxUserDataLabel;
         private Label MaxRecordDataLabel;
         private Label MaxRecordLabel;
-        private string __licName;
+        private string mLicName;
 
         protected override void Dispose(bool disposing)
         {
@@ -67,7 +67,7 @@ namespace MiraRix.Licence
             ((System.ComponentModel.ISupportInitialize)(licenceDataSet)).BeginInit();
             licenceGroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(licenceOptionsBindingSource)).BeginInit();
-            base.SuspendLayout();
+            SuspendLayout();
             MainPanel.Controls.Add(licenceGroupBox);
             MainPanel.Padding = new System.Windows.Forms.Padding(6, 3, 6, 6);
             MainPanel.Size = new System.Drawing.Size(359, 199);
@@ -190,11 +190,11 @@ namespace MiraRix.Licence
             MaxRecordDataLabel.Size = new System.Drawing.Size(12, 13);
             MaxRecordDataLabel.TabIndex = 115;
             MaxRecordDataLabel.Text = "-";
-            base.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            base.ClientSize = new System.Drawing.Size(359, 254);
+            AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            ClientSize = new System.Drawing.Size(359, 254);
             MinimumSize = new System.Drawing.Size(255, 89);
-            base.Name = "LicenceViewForm";
+            Name = "LicenceViewForm";
             ShowFormStateMenu = false;
             Text = "Licensz adatok megjelenítése";
             Load += new System.EventHandler(LicenceViewForm_Load);
@@ -204,13 +204,13 @@ namespace MiraRix.Licence
             licenceGroupBox.ResumeLayout(false);
             licenceGroupBox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(licenceOptionsBindingSource)).EndInit();
-            base.ResumeLayout(false);
+            ResumeLayout(false);
         }
 
         public string LicName
         {
-            get { return __licName; }
-            set { __licName = value; }
+            get { return mLicName; }
+            set { mLicName = value; }
         }
 
         /// <summary>
@@ -252,28 +252,28 @@ namespace MiraRix.Licence
                 // An unlisted ProductId leaves the product label at its design-time "-".
                 switch (lr.ProductId)
                 {
-                    case 1:
+                    case (int)LicenceEnums.Products.Value.Service:
                         ProductIdDataLabel.Text = "Szervíz program";
                         break;
-                    case 2:
+                    case (int)LicenceEnums.Products.Value.AppartHouse:
                         ProductIdDataLabel.Text = "Társasház program";
                         break;
-                    case 3:
+                    case (int)LicenceEnums.Products.Value.Agroffice:
                         ProductIdDataLabel.Text = "AgrOffice program";
                         break;
-                    case 4:
+                    case (int)LicenceEnums.Products.Value.Invoicing:
                         ProductIdDataLabel.Text = "Számlakészítő";
                         break;
-                    case 5:
+                    case (int)LicenceEnums.Products.Value.DebitManagement:
                         ProductIdDataLabel.Text = "Tartozáskezelés";
                         break;
-                    case 6:
+                    case (int)LicenceEnums.Products.Value.ContractRegistry:
                         ProductIdDataLabel.Text = "Szerződés nyilvántartó";
                         break;
-                    case 7:
+                    case (int)LicenceEnums.Products.Value.QuestionnaireProcessing:
                         ProductIdDataLabel.Text = "Kérdőív kezelő program";
                         break;
-                    case 8:
+                    case (int)LicenceEnums.Products.Value.RegisterBook:
                         ProductIdDataLabel.Text = "Iktató program";
                         break;
                 }
@@ -296,19 +296,19 @@ namespace MiraRix.Licence
                 {
                     switch (optr.OptionId)
                     {
-                        case 1:
+                        case (int)LicenceEnums.Options.Value.IsInvoicing:
                             OptionsDataLabel.Text = OptionsDataLabel.Text + "Számlázás, ";
                             break;
-                        case 2:
+                        case (int)LicenceEnums.Options.Value.IsStockManagement:
                             OptionsDataLabel.Text = OptionsDataLabel.Text + "Raktárkezelés, ";
                             break;
-                        case 3:
+                        case (int)LicenceEnums.Options.Value.IsCobraContoNet:
                             OptionsDataLabel.Text = OptionsDataLabel.Text + "Kapcsolódó CobraContoNet, ";
                             break;
-                        case 4:
+                        case (int)LicenceEnums.Options.Value.IsApartHouse:
                             OptionsDataLabel.Text = OptionsDataLabel.Text + "Társasház+, ";
                             break;
-                        case 5:
+                        case (int)LicenceEnums.Options.Value.IsTrayProgram:
                             OptionsDataLabel.Text = OptionsDataLabel.Text + "Tálcaprogram, ";
                             break;
                     }
