@@ -22,8 +22,8 @@ namespace RegisterTray
 
         private MainFormDataSet mainFormDataSet = new MainFormDataSet();
         /// <summary>
-        /// Only the task adapter is used in the code shown; it is filled with a date and a user id
-        /// to find overdue tasks.
+        /// Only the task adapter is used; it is filled with a date and a user id to find overdue
+        /// tasks.
         /// </summary>
         private MainFormDataSetTableAdapters.RegistrarFileTableAdapter registrarFileTableAdapter = new RegisterTray.MainFormDataSetTableAdapters.RegistrarFileTableAdapter();
         private MainFormDataSetTableAdapters.RegistrarTaskTableAdapter registrarTaskTableAdapter = new RegisterTray.MainFormDataSetTableAdapters.RegistrarTaskTableAdapter();
@@ -52,7 +52,7 @@ namespace RegisterTray
         private bool isDemo = true;
 
         /// <summary>
-        /// Stays null in the code shown, so the Dispose override does nothing extra for it.
+        /// Stays null, so the Dispose override does nothing extra for it.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
@@ -173,8 +173,8 @@ namespace RegisterTray
             settingMenuItem.Name = "settingMenuItem";
 
             /// Kiszolgáló programok indítása
-            MenuItem binServicesMenuItem = trayMenu.MenuItems.Add("Kiszolgáló programok intítása");
-            binServicesMenuItem.Name = "serviceProgramsMenuItem";
+            MenuItem serviceProgramsMenuItem = trayMenu.MenuItems.Add("Kiszolgáló programok intítása");
+            serviceProgramsMenuItem.Name = "serviceProgramsMenuItem";
 
             // Submenu items are reached through the parent's Name, so renaming
             // "serviceProgramsMenuItem" breaks these lines and CheckRegistrarProgramPath.
@@ -255,18 +255,15 @@ namespace RegisterTray
         /// <param name="e"></param>
         private void OpenRegistrarTray_Click(object sender, EventArgs e)
         {
-            // Passes only if both the server name and the catalog name are set, as
+            // Stops unless both the server name and the catalog name are set, as
             // CheckExpiredRegistrarTask needs both.
-            bool b = row != null && !row.IsCatalogNameNull() && !row.IsServerNameNull();
-
-            if (!b)
+            if (row == null || row.IsCatalogNameNull() || row.IsServerNameNull())
             {
                 CMessageBox.Warning(this, "Szerver- és/vagy adatbázis név nincs beállítva!");
                 return;
             }
 
-            b = checkTables.IsExistRegistrarTables();
-            if (!b)
+            if (!checkTables.IsExistRegistrarTables())
             {
                 CMessageBox.Warning(this, "Az adatbázisban nincsenek kintlévőségi adatokhoz tartozó táblák!");
                 return;
@@ -284,15 +281,11 @@ namespace RegisterTray
         private void SettingRegistrarTray_Click(object sender, EventArgs e)
         {
             Settings settings = new Settings();
-            // b is true when the dialog was cancelled, so the branch below runs only after OK.
-            bool b = settings.ShowDialog() != DialogResult.OK;
-
-            if (!b)
+            if (settings.ShowDialog() == DialogResult.OK)
             {
                 row = LoadSetting.Load(settingsDataSet);
 
-                b = checkTables.IsExistRegistrarTables();
-                if (!b)
+                if (!checkTables.IsExistRegistrarTables())
                 {
                     // With no tables there is nothing overdue to show, so the icon goes back to
                     // OK.
@@ -382,15 +375,12 @@ namespace RegisterTray
                 return;
             }
 
-            bool b = checkTables.IsExistRegistrarTables();
-            if (!b) { return; }
-
-            SqlConnection connection = new SqlConnection();
+            if (!checkTables.IsExistRegistrarTables()) { return; }
 
             ConnectionConfig connectionConfig = new ConnectionConfig();
             connectionConfig.ServerName = row.ServerName;
             connectionConfig.CatalogName = row.CatalogName;
-            connection = connectionConfig.GetConnectionString();
+            SqlConnection connection = connectionConfig.GetConnectionString();
 
             try
             {
@@ -406,14 +396,14 @@ namespace RegisterTray
                     trayIcon.Icon = Properties.Resources.ContractTray_Expired;
                     // For example, 3 overdue tasks put "3" in both the balloon title and the
                     // tooltip.
-                    trayIcon.BalloonTipTitle = string.Format("Iktatási adatokhoz {0} lejárt teendő határidő tartozik!", numRecord.ToString());
+                    trayIcon.BalloonTipTitle = string.Format("Iktatási adatokhoz {0} lejárt teendő határidő tartozik!", numRecord);
                     trayIcon.BalloonTipText = "Ide kattintva megtekinthető(k) a lejárt határidő(k)";
                     // The balloon timeout is 30000 ms; Windows may shorten or lengthen how long it
                     // stays.
                     trayIcon.ShowBalloonTip(30000);
                     // Tooltip text of a NotifyIcon is limited to 63 characters, and a longer
                     // string throws, which the catch below reports.
-                    trayIcon.Text = string.Format("Iktatási adat(ok)hoz {0} lejárt teendő határidő tartoznak!", numRecord.ToString());
+                    trayIcon.Text = string.Format("Iktatási adat(ok)hoz {0} lejárt teendő határidő tartoznak!", numRecord);
                 }
                 else
                 {
@@ -446,26 +436,22 @@ namespace RegisterTray
             trayMenu.MenuItems["serviceProgramsMenuItem"].MenuItems["dbCreatorMenuItem"].Enabled = false;
             trayMenu.MenuItems["serviceProgramsMenuItem"].MenuItems["messageCenterMenuItem"].Enabled = false;
 
-            bool b = string.IsNullOrEmpty(row.RegistrarProgramPath) || !File.Exists(row.RegistrarProgramPath);
-            if (!b)
+            if (!string.IsNullOrEmpty(row.RegistrarProgramPath) && File.Exists(row.RegistrarProgramPath))
             {
                 trayMenu.MenuItems["startRegistrarProgramMenuItem"].Enabled = true;
             }
 
-            b = string.IsNullOrEmpty(row.AdminProgramPath) || !File.Exists(row.AdminProgramPath);
-            if (!b)
+            if (!string.IsNullOrEmpty(row.AdminProgramPath) && File.Exists(row.AdminProgramPath))
             {
                 trayMenu.MenuItems["serviceProgramsMenuItem"].MenuItems["adminMenuItem"].Enabled = true;
             }
 
-            b = string.IsNullOrEmpty(row.DbCreatorProgramPath) || !File.Exists(row.DbCreatorProgramPath);
-            if (!b)
+            if (!string.IsNullOrEmpty(row.DbCreatorProgramPath) && File.Exists(row.DbCreatorProgramPath))
             {
                 trayMenu.MenuItems["serviceProgramsMenuItem"].MenuItems["dbCreatorMenuItem"].Enabled = true;
             }
 
-            b = string.IsNullOrEmpty(row.MessageCenterProgramPath) || !File.Exists(row.MessageCenterProgramPath);
-            if (!b)
+            if (!string.IsNullOrEmpty(row.MessageCenterProgramPath) && File.Exists(row.MessageCenterProgramPath))
             {
                 trayMenu.MenuItems["serviceProgramsMenuItem"].MenuItems["messageCenterMenuItem"].Enabled = true;
             }
