@@ -53,7 +53,7 @@ namespace RegisterTray
             this.DbCreatorLabel = new System.Windows.Forms.Label();
             this.AdminPathEdit = new Cobra.Custom.TextEdit();
             this.AdminLabel = new System.Windows.Forms.Label();
-            this.DebittLabel = new System.Windows.Forms.Label();
+            this.RegistrarLabel = new System.Windows.Forms.Label();
             this.FunctionPanel.SuspendLayout();
             this.DataPanel.SuspendLayout();
             this.ButtonsPanel.SuspendLayout();
@@ -253,7 +253,7 @@ namespace RegisterTray
             this.RegistrarPathEdit.Name = "RegistrarPathEdit";
             this.RegistrarPathEdit.Size = new System.Drawing.Size(359, 21);
             this.RegistrarPathEdit.TabIndex = 12;
-            this.RegistrarPathEdit.EditLookup += new System.EventHandler(this.DebitPathEdit_EditLookup);
+            this.RegistrarPathEdit.EditLookup += new System.EventHandler(this.RegistrarPathEdit_EditLookup);
             // 
             // ProgramPathGroupBox
             // 
@@ -263,7 +263,7 @@ namespace RegisterTray
             this.ProgramPathGroupBox.Controls.Add(this.DbCreatorLabel);
             this.ProgramPathGroupBox.Controls.Add(this.AdminPathEdit);
             this.ProgramPathGroupBox.Controls.Add(this.AdminLabel);
-            this.ProgramPathGroupBox.Controls.Add(this.DebittLabel);
+            this.ProgramPathGroupBox.Controls.Add(this.RegistrarLabel);
             this.ProgramPathGroupBox.Controls.Add(this.RegistrarPathEdit);
             this.ProgramPathGroupBox.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.ProgramPathGroupBox.Location = new System.Drawing.Point(6, 207);
@@ -327,14 +327,14 @@ namespace RegisterTray
             this.AdminLabel.TabIndex = 20;
             this.AdminLabel.Text = "Felhasználó kezelő program:";
             // 
-            // DebittLabel
+            // RegistrarLabel
             // 
-            this.DebittLabel.AutoSize = true;
-            this.DebittLabel.Location = new System.Drawing.Point(5, 17);
-            this.DebittLabel.Name = "DebittLabel";
-            this.DebittLabel.Size = new System.Drawing.Size(121, 13);
-            this.DebittLabel.TabIndex = 14;
-            this.DebittLabel.Text = "Iktatás kezelő program:";
+            this.RegistrarLabel.AutoSize = true;
+            this.RegistrarLabel.Location = new System.Drawing.Point(5, 17);
+            this.RegistrarLabel.Name = "RegistrarLabel";
+            this.RegistrarLabel.Size = new System.Drawing.Size(121, 13);
+            this.RegistrarLabel.TabIndex = 14;
+            this.RegistrarLabel.Text = "Iktatás kezelő program:";
             // 
             // Settings
             // 
@@ -393,6 +393,6 @@ namespace RegisterTray
         private System.Windows.Forms.Label DbCreatorLabel;
         private Cobra.Custom.TextEdit AdminPathEdit;
         private System.Windows.Forms.Label AdminLabel;
-        private System.Windows.Forms.Label DebittLabel;
+        private System.Windows.Forms.Label RegistrarLabel;
     }
 }

@@ -160,7 +160,7 @@ namespace RegisterTray
             row.IsMutexMode = this.MutexModeCheckBox.Checked;
 
             // Szerver, Adatbázis és bejelentkezés mentése fájlba Settings.xml-be
-            string path = Path.GetDirectoryName(Application.ExecutablePath) + "\\" + "Settings.xml";
+            string path = Path.GetDirectoryName(Application.ExecutablePath) + "\\Settings.xml";
             StringWriter stringWriter = new StringWriter();
             // WriteSchema keeps the schema in the file so PluginParam.ReadXml in Program can
             // rebuild the typed table at start-up.
@@ -207,8 +207,7 @@ namespace RegisterTray
         /// </summary>
         private String GetUserName()
         {
-            System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection();
-            conn = new ConnectionConfig()
+            System.Data.SqlClient.SqlConnection conn = new ConnectionConfig()
             {
                 ServerName = this.serverEdit.Value.ToString(),
                 CatalogName = this.catalogEdit.Value.ToString()
@@ -292,7 +291,7 @@ namespace RegisterTray
             }
         }
 
-        private void DebitPathEdit_EditLookup(object sender, EventArgs e)
+        private void RegistrarPathEdit_EditLookup(object sender, EventArgs e)
         {
             RegistrarPathEdit.Value = ProgramPath();
         }
