@@ -77,7 +77,7 @@ namespace RegisterTray
             SettingsDataSet settingsData = new SettingsDataSet();
 
             // Szerver, Adatbázis és bejelentkezés beolvasása fájlba Settings.xml-ből
-            String path = Path.GetDirectoryName(Application.ExecutablePath) + "\\" + "Settings.xml";
+            String path = Path.GetDirectoryName(Application.ExecutablePath) + "\\Settings.xml";
 
             if (File.Exists(path))
             {
