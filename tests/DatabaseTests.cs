@@ -121,7 +121,7 @@ namespace Tests
                     Ui.Find<RadioButton>(f, "AllUserRadioBtn").Checked = true;
                     Ui.Find<RadioButton>(f, "SelectedUserRadioBtn").Checked = true;
                 })
-                .When<LoginForm>(f => Ui.Click(f, "cancelButton"))
+                .When(SignIn("kata", "titok"))
                 .When<Settings>(f =>
                 {
                     allUsers = Ui.Find<RadioButton>(f, "AllUserRadioBtn").Checked;
